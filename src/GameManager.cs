@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// The game's state across screens: the picks, flags and counts that one screen sets and another reads.
+/// </summary>
+public class GameManager {
+	public static readonly GameManager Instance = new GameManager();
+
+	public Vector3 is_old_position;
+	public int abc, fex, colr, eat, candi, fr, stik;
+	public float i_timer;
+	public bool b_eat, b_1, b_2, b_3, i_time, p_sugar;
+}
