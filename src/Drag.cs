@@ -71,7 +71,8 @@ public class Drag : MonoBehaviour
 						{
 							GameObject.Find("spoon").transform.localPosition = new Vector2(-1.69f, 1.11f);
 							// Removing Drag ends further dragging and the return in OnMouseUp, so
-							// the piece stays on its target.
+							// the piece stays on its target; the cursor is shown here instead.
+							Cursor.visible = true;
 							Destroy(GameObject.Find("spoon").GetComponent<Drag>());
 							GameObject.Find("Candyobject").GetComponent<kitchenscript>().dragspoon();
 						}
@@ -91,6 +92,7 @@ public class Drag : MonoBehaviour
 						{
 							iTween.MoveTo(GameObject.Find("lid"),iTween.Hash("x",8f,"time",1f));
 							GameObject.Find("milk").transform.localPosition = new Vector2(-1.4f, 1.44f);
+							Cursor.visible = true;
 							Destroy(GameObject.Find("milk").GetComponent<Drag>());
 							GameObject.Find("Candyobject").GetComponent<kitchenscript>().dragmilk();
 						}	
@@ -109,6 +111,7 @@ public class Drag : MonoBehaviour
 						if(gameObject.transform.position.y <2.75f)
 						{
 							GameObject.Find("water").transform.localPosition = new Vector2(1.61f, 1.07f);
+							Cursor.visible = true;
 							Destroy(GameObject.Find("water").GetComponent<Drag>());
 							GameObject.Find("Candyobject").GetComponent<kitchenscript>().dragwater();
 						}
@@ -128,6 +131,7 @@ public class Drag : MonoBehaviour
 						if(gameObject.transform.position.y <2.75f)
 						{
 							GameObject.Find("juice").transform.localPosition = new Vector2(1.61f, 1.07f);
+							Cursor.visible = true;
 							Destroy(GameObject.Find("juice").GetComponent<Drag>());
 							GameObject.Find("Candyobject").GetComponent<kitchenscript>().dragjuice();
 						}

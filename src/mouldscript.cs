@@ -126,6 +126,7 @@ public class mouldscript : MonoBehaviour {
 	public void pushbutton(){
 		GameObject.Find("click").GetComponent<AudioSource>().Play();
 		iTween.ScaleTo(GameObject.Find("button"),iTween.Hash("scale",new Vector3(1.0f,1.0f,1.0f),"time",1.0f));
+		GameObject.Find("button").GetComponent<tk2dButton>().enabled=false;
 		// Uses the flavour saved in s_mixture to pick layer sprite "l_"+fr.
 		GameObject.Find ("layers").GetComponent<tk2dSprite> ().SetSprite ("l_"+ GameManager.Instance.fr);
 		GameObject.Find("s_machine").GetComponent<AudioSource>().Play();

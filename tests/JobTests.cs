@@ -85,6 +85,7 @@ public class JobTests {
 	{
 		string[] lines = Play(ToKitchen + "wait 1.5\ndrag spoon 0.5 0.5\nshow spoon\nwait 6\nshow s_layer\nshow milk\ndrag milk 0 1\nshow panlid\nwait 7.5\nshow milk\nshow water\ndrag water 0 1\nwait 7.5\nshow juice\ndrag juice 0 1\nwait 7\nshow burner\nshow of\n");
 		Assert.Equal("spoon at -1.69,1.11 scale 1,1,1 active, collider on", Shown(lines, "spoon"));
+		Assert.True(UnityEngine.Cursor.visible);
 		Assert.Contains("play", lines);
 		Assert.EndsWith("alpha 0", Shown(lines, "s_layer"));
 		Assert.Equal("milk at -2.54,0.85 scale 1,1,1 active, collider on, Drag", Shown(lines, "milk"));
@@ -136,9 +137,10 @@ public class JobTests {
 	[Fact]
 	public void TheMachineFillsTheMouldThenNextOpensTheDecoration()
 	{
-		string[] lines = Play(ToMould + Candy + "press button pushbutton\nshow layers\nwait 7.5\nshow layers\nshow particle\nshow next\npress next nextbutton\nwait 4\n");
+		string[] lines = Play(ToMould + Candy + "press button pushbutton\nshow layers\npress button pushbutton\nwait 7.5\nshow layers\nshow particle\nshow next\npress next nextbutton\nwait 4\n");
 		Assert.Contains("renderer on, sprite l_3", Shown(lines, "layers"));
 		Assert.Contains("renderer off", Shown(lines, "layers", 1));
+		Assert.Contains("button is disabled", lines);
 		Assert.Contains("particles playing", Shown(lines, "particle"));
 		Assert.StartsWith("next at 1.87,-2.79", Shown(lines, "next"));
 		Assert.Equal(new[] { "ad: interstitial", "scene decoration" }, lines.TakeLast(2));
