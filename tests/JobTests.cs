@@ -85,7 +85,6 @@ public class JobTests {
 	{
 		string[] lines = Play(ToKitchen + "wait 1.5\ndrag spoon 0.5 0.5\nshow spoon\nwait 6\nshow s_layer\nshow milk\ndrag milk 0 1\nshow panlid\nwait 7.5\nshow milk\nshow water\ndrag water 0 1\nwait 7.5\nshow juice\ndrag juice 0 1\nwait 7\nshow burner\nshow of\n");
 		Assert.Equal("spoon at -1.69,1.11 scale 1,1,1 active, collider on", Shown(lines, "spoon"));
-		Assert.True(UnityEngine.Cursor.visible);
 		Assert.Contains("play", lines);
 		Assert.EndsWith("alpha 0", Shown(lines, "s_layer"));
 		Assert.Equal("milk at -2.54,0.85 scale 1,1,1 active, collider on, Drag", Shown(lines, "milk"));
@@ -95,6 +94,7 @@ public class JobTests {
 		Assert.EndsWith("collider on, Drag", Shown(lines, "juice"));
 		Assert.Contains("sprite burn", Shown(lines, "burner"));
 		Assert.Contains("button on", Shown(lines, "of"));
+		Assert.True(UnityEngine.Cursor.visible);
 	}
 
 	[Fact]
