@@ -9,5 +9,5 @@ public class GameManager {
 	public Vector3 is_old_position;
 	public int abc, fex, colr, eat, candi, fr, stik;
 	public float i_timer;
-	public bool b_eat, b_1, b_2, b_3, i_time, p_sugar;
+	public bool b_eat, b_letter, b_shape, b_color, i_time, p_sugar;
 }

@@ -35,9 +35,9 @@ public class decorationscript : MonoBehaviour {
 		}	
 		// Reset the placement flags and the bite count so a return to this screen starts over.
 		GameManager.Instance.b_eat = false;
-		GameManager.Instance.b_1 = false;
-		GameManager.Instance.b_2 = false;
-		GameManager.Instance.b_3 = false;
+		GameManager.Instance.b_letter = false;
+		GameManager.Instance.b_shape = false;
+		GameManager.Instance.b_color = false;
 		GameObject.Find("star").GetComponent<Renderer>().sortingOrder = 30;
 		GameManager.Instance.eat = 0;
 		GameObject.Find("particle").GetComponent<Renderer>().sortingOrder = 30;
@@ -51,14 +51,14 @@ public class decorationscript : MonoBehaviour {
 	}
 		// Fires once when a letter, a shape and a colour have all been placed; clearing the flags
 		// stops the particles and tweens from restarting every frame.
-		if(GameManager.Instance.b_1&&GameManager.Instance.b_2&&GameManager.Instance.b_3)
+		if(GameManager.Instance.b_letter&&GameManager.Instance.b_shape&&GameManager.Instance.b_color)
 		{
 			GameObject.Find("particle").GetComponent<ParticleSystem>().Play();
 			iTween.MoveTo(GameObject.Find("next"),iTween.Hash("x",2.39f,"y",-2.23f,"time",1f));
 			iTween.ScaleTo(GameObject.Find("next"),iTween.Hash("scale",new Vector3(1.1f,1.1f,1f),"time",1f,"looptype",iTween.LoopType.pingPong));
-			GameManager.Instance.b_1 = false;
-			GameManager.Instance.b_2 = false;
-			GameManager.Instance.b_3 = false;
+			GameManager.Instance.b_letter = false;
+			GameManager.Instance.b_shape = false;
+			GameManager.Instance.b_color = false;
 		}
 
 		if(Input.GetMouseButtonDown(0))
@@ -116,7 +116,7 @@ public class decorationscript : MonoBehaviour {
 		GameObject.Find("p_sound").GetComponent<AudioSource>().Play();
 		GameObject.Find("a"+alpha).GetComponent<MeshRenderer>().enabled = true;					
 		GameObject.Find("a"+alpha).AddComponent<Drag1>();
-		GameManager.Instance.b_1 = true;
+		GameManager.Instance.b_letter = true;
 	}
 	public void febutton()
 	{
@@ -138,7 +138,7 @@ public class decorationscript : MonoBehaviour {
 		GameObject.Find("p_sound").GetComponent<AudioSource>().Play();
 		GameObject.Find("fe_"+fun).GetComponent<MeshRenderer>().enabled = true;					
 		GameObject.Find("fe_"+fun).AddComponent<Drag1>();	
-		GameManager.Instance.b_2 = true;
+		GameManager.Instance.b_shape = true;
 	}
 	public void colorbutton()
 	{
@@ -160,7 +160,7 @@ public class decorationscript : MonoBehaviour {
 		GameObject.Find("p_sound").GetComponent<AudioSource>().Play();
 		GameObject.Find("co_"+clr).GetComponent<MeshRenderer>().enabled = true;					
 		GameObject.Find("co_"+clr).AddComponent<Drag1>();	
-		GameManager.Instance.b_3 = true;
+		GameManager.Instance.b_color = true;
 	}
 	/// <summary>
 	/// Slides the pickers off screen and switches to eating; colliders are turned off and Drag1
