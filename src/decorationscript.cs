@@ -88,11 +88,11 @@ public class decorationscript : MonoBehaviour {
 
 	/// <summary>
 	/// Runs before Start: sprite names are built from GameManager values set on earlier screens,
-	/// e.g. candi 2 and fr 3 give "c2_3", and stik 1 gives "s1".
+	/// e.g. candy 2 and fruit 3 give "c2_3", and stick 1 gives "s1".
 	/// </summary>
 	void Awake(){
-		GameObject.Find("fillcandy").GetComponent<tk2dSprite> ().SetSprite ("c"+GameManager.Instance.candi+"_"+GameManager.Instance.fr);
-		GameObject.Find("stick").GetComponent<tk2dSprite>().SetSprite("s"+GameManager.Instance.stik);
+		GameObject.Find("fillcandy").GetComponent<tk2dSprite> ().SetSprite ("c"+GameManager.Instance.candy+"_"+GameManager.Instance.fruit);
+		GameObject.Find("stick").GetComponent<tk2dSprite>().SetSprite("s"+GameManager.Instance.stick);
 	}	
 
 	public void abbutton()

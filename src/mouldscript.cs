@@ -63,12 +63,12 @@ public class mouldscript : MonoBehaviour {
 		GameObject.Find("selection").GetComponent<AudioSource>().Play();
 		iTween.ScaleTo(GameObject.Find("fruitbg"),iTween.Hash("scale",new Vector3(0.0f,0,0f),"time",1.0f));
 
-		// The flavour number picks sprite "m_"+mix. It is also stored in fr for the fill and layer
+		// The flavour number picks sprite "m_"+mix. It is also stored in fruit for the fill and layer
 		// sprites used later.
 		GameObject.Find("fruit").GetComponent<tk2dSprite>().SetSprite("m_"+mix);
 		iTween.MoveTo(GameObject.Find("fruit"),iTween.Hash("x",0.36f,"y",4.41f,"time",1.0f,"islocal",true));
 
-		GameManager.Instance.fr = mix;
+		GameManager.Instance.fruit = mix;
 		GameObject.Find("b_fruit").GetComponent<tk2dButton>().enabled=false;
 		GameObject.Find("star").GetComponent<ParticleSystem>().Play();
 		GameObject.Find("p_sound").GetComponent<AudioSource>().Play ();
@@ -90,12 +90,12 @@ public class mouldscript : MonoBehaviour {
 		GameObject.Find("selection").GetComponent<AudioSource>().Play();
 		iTween.ScaleTo(GameObject.Find("candybg"),iTween.Hash("scale",new Vector3(0.0f,0,0f),"time",1.0f));
 		// The empty mould uses "c"+cndy+"_". The filled one adds the flavour, so candy 3 with
-		// flavour 2 gives "c3_2". Because fr is read here, a fruit must be chosen first, and the
+		// flavour 2 gives "c3_2". Because fruit is read here, a fruit must be chosen first, and the
 		// button order ensures that.
 		GameObject.Find("candy").GetComponent<tk2dSprite> ().SetSprite ("c"+cndy+"_");
 		GameObject.Find("candy").GetComponent<MeshRenderer>().enabled = true;
-		GameManager.Instance.candi = cndy;
-		GameObject.Find ("fillcandy").GetComponent<tk2dSprite> ().SetSprite ("c"+cndy+"_"+GameManager.Instance.fr);
+		GameManager.Instance.candy = cndy;
+		GameObject.Find ("fillcandy").GetComponent<tk2dSprite> ().SetSprite ("c"+cndy+"_"+GameManager.Instance.fruit);
 		GameObject.Find("star").GetComponent<ParticleSystem>().Play();
 		GameObject.Find("p_sound").GetComponent<AudioSource>().Play ();
 		iTween.ScaleTo(GameObject.Find("button"),iTween.Hash("scale",new Vector3(1.2f,1.2f,1.0f),"time",1.0f,"looptype",iTween.LoopType.pingPong));
@@ -115,7 +115,7 @@ public class mouldscript : MonoBehaviour {
 		GameObject.Find("selection").GetComponent<AudioSource>().Play();
 		iTween.ScaleTo(GameObject.Find("stickbg"),iTween.Hash("scale",new Vector3(0.0f,0,0.0f),"time",1.0f));
 		GameObject.Find ("stick").GetComponent<tk2dSprite>().SetSprite ("s"+stk);
-		GameManager.Instance.stik = stk;
+		GameManager.Instance.stick = stk;
 		GameObject.Find("stick").GetComponent<MeshRenderer>().enabled = true;
 		GameObject.Find("b_stick").GetComponent<tk2dButton>().enabled = false;
 		GameObject.Find("star").GetComponent<ParticleSystem>().Play();
@@ -127,8 +127,8 @@ public class mouldscript : MonoBehaviour {
 		GameObject.Find("click").GetComponent<AudioSource>().Play();
 		iTween.ScaleTo(GameObject.Find("button"),iTween.Hash("scale",new Vector3(1.0f,1.0f,1.0f),"time",1.0f));
 		GameObject.Find("button").GetComponent<tk2dButton>().enabled=false;
-		// Uses the flavour saved in s_mixture to pick layer sprite "l_"+fr.
-		GameObject.Find ("layers").GetComponent<tk2dSprite> ().SetSprite ("l_"+ GameManager.Instance.fr);
+		// Uses the flavour saved in s_mixture to pick layer sprite "l_"+fruit.
+		GameObject.Find ("layers").GetComponent<tk2dSprite> ().SetSprite ("l_"+ GameManager.Instance.fruit);
 		GameObject.Find("s_machine").GetComponent<AudioSource>().Play();
 		GameObject.Find("layers").GetComponent<MeshRenderer>().enabled = true;
 		iTween.ScaleTo(GameObject.Find("layers"),iTween.Hash("scale",new Vector3(1.2f,1.2f,1.0f),"time",1.0f));
