@@ -26,7 +26,7 @@ public class Drag : MonoBehaviour
 	    	ActionDownEvent();
 		}
 		// Shared slot in GameManager; OnMouseUp restores whatever the last pickup stored.
-		GameManager.Instance.is_old_position = gameObject.transform.position;
+		GameManager.Instance.old_position = gameObject.transform.position;
 		// Spoon, water and juice move panlid to (-2.57, 0.81), milk to (1.3, 0.98), over one
 		// second.
 		if(gameObject.transform.name=="spoon")
@@ -192,6 +192,6 @@ public class Drag : MonoBehaviour
 	    	ActionUpEvent();
 		}
 		// Pieces still holding Drag go back to where they were picked up.
-		gameObject.transform.position = GameManager.Instance.is_old_position;	
+		gameObject.transform.position = GameManager.Instance.old_position;	
 	} 
 }

@@ -6,8 +6,8 @@ using UnityEngine;
 public class GameManager {
 	public static readonly GameManager Instance = new GameManager();
 
-	public Vector3 is_old_position;
+	public Vector3 old_position;
 	public int abc, fex, colr, eat, candy, fruit, stick;
 	public float i_timer;
-	public bool b_eat, b_letter, b_shape, b_color, i_time, p_sugar;
+	public bool b_eat, b_letter, b_shape, b_color, b_timer_off, p_sugar;
 }

@@ -27,10 +27,10 @@ public Text tm;
 	GameObject.Find("j_layer").GetComponent<MeshRenderer>().enabled = false;
 	
 	iTween.MoveTo(GameObject.Find("sugar"),iTween.Hash("x",1.89,"y",-0.18,"time",1f,"oncomplete","drag_spoon","OnCompleteTarget",this.gameObject));
-	// i_time true means the countdown is paused; onbutton clears it to start the 10 s burn.
+	// While b_timer_off is true the countdown waits; onbutton clears it to start the 10 s burn.
 	GameManager.Instance.i_timer = 10;
 	tm.text="00 : "+(int)GameManager.Instance.i_timer+"";
-	GameManager.Instance.i_time = true;
+	GameManager.Instance.b_timer_off = true;
 	// load is a flag set to 1 elsewhere; Update turns it back to 0 and moves on to mouldscene.
 	PlayerPrefs.SetInt("load",0);
 	GameObject.Find("of").GetComponent<tk2dButton>().enabled = false;
@@ -52,14 +52,14 @@ public Text tm;
 		}
 		// While running, the label shows whole seconds with a leading zero, e.g. 7.4 shows "00 :
 		// 07". It stops once the value drops below 1, so 0 is never shown.
-		if(!GameManager.Instance.i_time)
+		if(!GameManager.Instance.b_timer_off)
 		{
 			GameManager.Instance.i_timer -= Time.deltaTime;
 			tm.text="00 : 0"+(int)GameManager.Instance.i_timer+"";
 		   	if(GameManager.Instance.i_timer<1)
 		   	{
 				GameObject.Find("clock").GetComponent<AudioSource>().Stop();
-				GameManager.Instance.i_time = true;
+				GameManager.Instance.b_timer_off = true;
 				GameObject.Find("of").GetComponent<tk2dSprite>().SetSprite("off");
 				GameObject.Find("burner").GetComponent<tk2dSprite>().SetSprite("1");
 				GameObject.Find("gasburn").GetComponent<AudioSource>().Stop();
@@ -214,7 +214,7 @@ public Text tm;
 	/// </summary>
 	public void onbutton()
 	{
-	GameManager.Instance.i_time = false;
+	GameManager.Instance.b_timer_off = false;
 	GameObject.Find("of").GetComponent<tk2dSprite>().SetSprite("On");
 	GameObject.Find("oventin").GetComponent<AudioSource>().Play();
 	iTween.ScaleTo(GameObject.Find("of"),iTween.Hash("scale",new Vector3(1f,1f,1f),"time",1f));
