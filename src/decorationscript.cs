@@ -104,18 +104,18 @@ public class decorationscript : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// alpha is expected in 1..26 to match pieces a1..a26. Each call adds another Drag1, so picking
+	/// letter is expected in 1..26 to match pieces a1..a26. Each call adds another Drag1, so picking
 	/// the same letter twice stacks components.
 	/// </summary>
-	public void s_ab(int alpha)
+	public void s_ab(int letter)
 	{
-		GameObject.Find("a"+alpha).GetComponent<tk2dSprite>().SetSprite("a_"+alpha);
+		GameObject.Find("a"+letter).GetComponent<tk2dSprite>().SetSprite("a_"+letter);
 		GameObject.Find("tin").GetComponent<AudioSource>().Play();
 		iTween.ScaleTo(GameObject.Find("ab_grid"), iTween.Hash("scale",new Vector3(0f,0f,0f),"time",1f));
 		GameObject.Find("star").GetComponent<ParticleSystem>().Play();
 		GameObject.Find("p_sound").GetComponent<AudioSource>().Play();
-		GameObject.Find("a"+alpha).GetComponent<MeshRenderer>().enabled = true;					
-		GameObject.Find("a"+alpha).AddComponent<Drag1>();
+		GameObject.Find("a"+letter).GetComponent<MeshRenderer>().enabled = true;					
+		GameObject.Find("a"+letter).AddComponent<Drag1>();
 		GameManager.Instance.b_letter = true;
 	}
 	public void febutton()
@@ -127,17 +127,17 @@ public class decorationscript : MonoBehaviour {
 		
 	}
 		/// <summary>
-		/// fun is expected in 1..12 to match pieces fe_1..fe_12.
+		/// shape is expected in 1..12 to match pieces fe_1..fe_12.
 		/// </summary>
-		public void s_fe(int fun)
+		public void s_fe(int shape)
 	{
-		GameObject.Find("fe_"+fun).GetComponent<tk2dSprite>().SetSprite("f"+fun);
+		GameObject.Find("fe_"+shape).GetComponent<tk2dSprite>().SetSprite("f"+shape);
 		GameObject.Find("tin").GetComponent<AudioSource>().Play();
 		iTween.ScaleTo(GameObject.Find("e_grid"), iTween.Hash("scale",new Vector3(0f,0f,0f),"time",1f));
 		GameObject.Find("star").GetComponent<ParticleSystem>().Play();
 		GameObject.Find("p_sound").GetComponent<AudioSource>().Play();
-		GameObject.Find("fe_"+fun).GetComponent<MeshRenderer>().enabled = true;					
-		GameObject.Find("fe_"+fun).AddComponent<Drag1>();	
+		GameObject.Find("fe_"+shape).GetComponent<MeshRenderer>().enabled = true;					
+		GameObject.Find("fe_"+shape).AddComponent<Drag1>();	
 		GameManager.Instance.b_shape = true;
 	}
 	public void colorbutton()
@@ -149,17 +149,17 @@ public class decorationscript : MonoBehaviour {
 		
 	}
 		/// <summary>
-		/// clr is expected in 1..8 to match pieces co_1..co_8.
+		/// color is expected in 1..8 to match pieces co_1..co_8.
 		/// </summary>
-		public void s_color(int clr)
+		public void s_color(int color)
 	{
-		GameObject.Find("co_"+clr).GetComponent<tk2dSprite>().SetSprite("cg"+clr);
+		GameObject.Find("co_"+color).GetComponent<tk2dSprite>().SetSprite("cg"+color);
 		GameObject.Find("tin").GetComponent<AudioSource>().Play();
 		iTween.ScaleTo(GameObject.Find("colorgrid"), iTween.Hash("scale",new Vector3(0f,0f,1f),"time",1f));
 		GameObject.Find("star").GetComponent<ParticleSystem>().Play();
 		GameObject.Find("p_sound").GetComponent<AudioSource>().Play();
-		GameObject.Find("co_"+clr).GetComponent<MeshRenderer>().enabled = true;					
-		GameObject.Find("co_"+clr).AddComponent<Drag1>();	
+		GameObject.Find("co_"+color).GetComponent<MeshRenderer>().enabled = true;					
+		GameObject.Find("co_"+color).AddComponent<Drag1>();	
 		GameManager.Instance.b_color = true;
 	}
 	/// <summary>

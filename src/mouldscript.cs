@@ -86,16 +86,16 @@ public class mouldscript : MonoBehaviour {
 			iTween.ScaleTo(GameObject.Find("c_"+count),iTween.Hash("scale",new Vector3(1.2f,1.2f,1.0f),"time",1.0f,"looptype",iTween.LoopType.pingPong));
 		}
 	}
-	public void selectcandy(int cndy){
+	public void selectcandy(int candy){
 		GameObject.Find("selection").GetComponent<AudioSource>().Play();
 		iTween.ScaleTo(GameObject.Find("candybg"),iTween.Hash("scale",new Vector3(0.0f,0,0f),"time",1.0f));
-		// The empty mould uses "c"+cndy+"_". The filled one adds the flavour, so candy 3 with
+		// The empty mould uses "c"+candy+"_". The filled one adds the flavour, so candy 3 with
 		// flavour 2 gives "c3_2". Because fruit is read here, a fruit must be chosen first, and the
 		// button order ensures that.
-		GameObject.Find("candy").GetComponent<tk2dSprite> ().SetSprite ("c"+cndy+"_");
+		GameObject.Find("candy").GetComponent<tk2dSprite> ().SetSprite ("c"+candy+"_");
 		GameObject.Find("candy").GetComponent<MeshRenderer>().enabled = true;
-		GameManager.Instance.candy = cndy;
-		GameObject.Find ("fillcandy").GetComponent<tk2dSprite> ().SetSprite ("c"+cndy+"_"+GameManager.Instance.fruit);
+		GameManager.Instance.candy = candy;
+		GameObject.Find ("fillcandy").GetComponent<tk2dSprite> ().SetSprite ("c"+candy+"_"+GameManager.Instance.fruit);
 		GameObject.Find("star").GetComponent<ParticleSystem>().Play();
 		GameObject.Find("p_sound").GetComponent<AudioSource>().Play ();
 		iTween.ScaleTo(GameObject.Find("button"),iTween.Hash("scale",new Vector3(1.2f,1.2f,1.0f),"time",1.0f,"looptype",iTween.LoopType.pingPong));
@@ -111,11 +111,11 @@ public class mouldscript : MonoBehaviour {
 			iTween.ScaleTo(GameObject.Find("s_"+count),iTween.Hash("scale",new Vector3(1.2f,1.2f,1.0f),"time",1.0f,"looptype",iTween.LoopType.pingPong));
 		}
 	}
-	public void selectstick(int stk){
+	public void selectstick(int stick){
 		GameObject.Find("selection").GetComponent<AudioSource>().Play();
 		iTween.ScaleTo(GameObject.Find("stickbg"),iTween.Hash("scale",new Vector3(0.0f,0,0.0f),"time",1.0f));
-		GameObject.Find ("stick").GetComponent<tk2dSprite>().SetSprite ("s"+stk);
-		GameManager.Instance.stick = stk;
+		GameObject.Find ("stick").GetComponent<tk2dSprite>().SetSprite ("s"+stick);
+		GameManager.Instance.stick = stick;
 		GameObject.Find("stick").GetComponent<MeshRenderer>().enabled = true;
 		GameObject.Find("b_stick").GetComponent<tk2dButton>().enabled = false;
 		GameObject.Find("star").GetComponent<ParticleSystem>().Play();
