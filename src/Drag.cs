@@ -49,9 +49,7 @@ public class Drag : MonoBehaviour
 
 	void OnMouseDrag()
 	{  	
-		Vector3 v3 = new Vector3(Input.mousePosition.x,Input.mousePosition.y,screenPoint.z);
-		Vector3 v = Camera.main.ScreenToWorldPoint(v3)+offset;
-        	transform.position = v;
+		transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,screenPoint.z))+offset;
 
 		if(ActionMoveEvent!=null)
 		{

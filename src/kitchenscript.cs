@@ -29,7 +29,7 @@ public Text tm;
 	iTween.MoveTo(GameObject.Find("sugar"),iTween.Hash("x",1.89,"y",-0.18,"time",1f,"oncomplete","drag_spoon","OnCompleteTarget",this.gameObject));
 	// While b_timer_off is true the countdown waits; onbutton clears it to start the 10 s burn.
 	GameManager.Instance.i_timer = 10;
-	tm.text="00 : "+(int)GameManager.Instance.i_timer+"";
+	tm.text="00 : "+(int)GameManager.Instance.i_timer;
 	GameManager.Instance.b_timer_off = true;
 	// load is a flag set to 1 elsewhere; Update turns it back to 0 and moves on to mouldscene.
 	PlayerPrefs.SetInt("load",0);
@@ -55,7 +55,7 @@ public Text tm;
 		if(!GameManager.Instance.b_timer_off)
 		{
 			GameManager.Instance.i_timer -= Time.deltaTime;
-			tm.text="00 : 0"+(int)GameManager.Instance.i_timer+"";
+			tm.text="00 : 0"+(int)GameManager.Instance.i_timer;
 		   	if(GameManager.Instance.i_timer<1)
 		   	{
 				GameObject.Find("clock").GetComponent<AudioSource>().Stop();
