@@ -51,7 +51,7 @@ public Text tm;
 		Application.LoadLevel("mainpage");
 		}
 		// While running, the label shows whole seconds with a leading zero, e.g. 7.4 shows "00 :
-		// 07". It stops once the value drops below 1, so 0 is never shown.
+		// 07". It stops once the value drops below 1, on "00 : 00".
 		if(!GameManager.Instance.b_timer_off)
 		{
 			GameManager.Instance.i_timer -= Time.deltaTime;

@@ -28,7 +28,7 @@ public class mainscript : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// load is set to 1 elsewhere and is reset to 0 here before loadin kitchenScene.
+		// load is set to 1 elsewhere and is reset to 0 here before loading kitchenScene.
 		if(PlayerPrefs.GetInt("load") == 1)
 		{
 			PlayerPrefs.SetInt("load",0);
